@@ -1,0 +1,13 @@
+/**
+ * 游戏状态
+ */
+public enum GameState {
+    GAMEMENU,
+    GAMEPLAY,
+    GAMESWITCHWEAPONS,
+    GAMESETTING,
+    GAMESHOP,
+    GAMESTORE,
+    GAMEMAP,
+    GAMEOVER
+}
