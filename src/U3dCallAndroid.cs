@@ -24,7 +24,7 @@ public class U3dCallAndroid
     public static bool isZh()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         string landcountry = jo.Call<string>("getLandC");
         if ("zh-CN".Equals(landcountry))
         {
@@ -62,7 +62,7 @@ public class U3dCallAndroid
     public static void showChartboostAds()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showChartboost");
     }
     
@@ -72,7 +72,7 @@ public class U3dCallAndroid
     public static void showTapjoy()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showTapJoy");
     }
     /**
@@ -81,7 +81,7 @@ public class U3dCallAndroid
     public static void rateGame()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("rateGame");
     }
     
@@ -91,7 +91,7 @@ public class U3dCallAndroid
     public static void showRateGame()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showRateGame");
     }
     
@@ -101,7 +101,7 @@ public class U3dCallAndroid
     public static void ShowAdMobInterstitial()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("showAdMobInterstitial");
     }
     
@@ -111,7 +111,7 @@ public class U3dCallAndroid
     public static void ShareOther()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("ShareOther");
     }
     
@@ -121,7 +121,7 @@ public class U3dCallAndroid
     public static void OpenExitDialog()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("OpenExitAds");
     }
     /**
@@ -130,7 +130,7 @@ public class U3dCallAndroid
     public static void showAdmob()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
-        AndroidJavaObject jo = (AndroidJavaObject)jc.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("addAdMob");
     }
 }
