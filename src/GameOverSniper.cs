@@ -32,8 +32,8 @@ public class GameOverSniper : MonoBehaviour {
         GameData.gameState = GameState.GAMEOVER;
         gameOverObj.SetActiveRecursively(true);
 
-        kills.text = string.Empty + GameData.kills;
-        headShots.text = string.Empty + GameData.headshots;
+        kills.text = GameData.kills.ToString();
+        headShots.text = GameData.headshots.ToString();
         if (bwin)
         {
             result.text = "YOU WIN!";
