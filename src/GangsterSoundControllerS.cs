@@ -102,8 +102,7 @@ public class GangsterSoundControllerS : MonoBehaviour {
 				
 		if(!dieAudio.isPlaying){
 			//播放死亡动画的完成的时候，就播放Sound
-			int i=Random.Range(0,dieClips.Length);
-			dieAudio.clip=dieClips[i];
+			dieAudio.clip=dieClips[Random.Range(0,dieClips.Length)];
 			dieAudio.Play();
 		}
 	}
